@@ -36,7 +36,7 @@ public class SelectMode : MonoBehaviour {
 		GUI.skin.button.active.background = multA;		
 		if (GUI.Button(new Rect((Screen.width * 0.00f)/2, (Screen.height * 0.02f)/2, Screen.width * 0.215f, Screen.height * 0.133f),""))
         {           
-					
+			Camera.main.GetComponent<MainSelectMode>().SetTextures(2);
         }
 		 //OTHER BUTTONS				
 		
@@ -46,28 +46,28 @@ public class SelectMode : MonoBehaviour {
 		// button is 21.5% wide, giving small overlaps between neighbours.
 		if (GUI.Button(new Rect((Screen.width * 0.395f)/2, (Screen.height * 0.12f)/2, Screen.width * 0.215f, Screen.height * 0.133f),""))
         {           
-					
+			Camera.main.GetComponent<MainSelectMode>().SetTextures(0);
         }	
 			
 		GUI.skin.button.normal.background = allN;
 		GUI.skin.button.active.background = allA;				
 		if (GUI.Button(new Rect((Screen.width * 0.79f)/2, (Screen.height * 0.02f)/2, Screen.width * 0.215f, Screen.height * 0.133f),""))
         {           
-					
+			Camera.main.GetComponent<MainSelectMode>().SetTextures(4);
         }
 			
 		GUI.skin.button.normal.background = restaN;
 		GUI.skin.button.active.background = restaA;			
 		if (GUI.Button(new Rect((Screen.width * 1.185f)/2, (Screen.height * 0.12f)/2, Screen.width * 0.215f, Screen.height * 0.133f),""))
         {           
-					
+			Camera.main.GetComponent<MainSelectMode>().SetTextures(1);
         }
 			
 		GUI.skin.button.normal.background = divN;
 		GUI.skin.button.active.background = divA;		
 		if (GUI.Button(new Rect((Screen.width * 1.58f)/2, (Screen.height * 0.02f)/2, Screen.width * 0.215f, Screen.height * 0.133f),""))
         {           
-					
+			Camera.main.GetComponent<MainSelectMode>().SetTextures(3);
         }
 	}
 }
