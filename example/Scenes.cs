@@ -172,12 +172,12 @@ public static class Scenes {
 		camera.AddComponent<ControllerAdMob>();
 		Obj("Contorno", Vector3.zero).AddComponent<AsignarContorno>();
 
+		// Foza and its wider Extra stand from the hole's lower-left corner.
+		var corner = Obj("FozaCorner", main.Foza.transform.position - new Vector3(1.67f, 1.67f, 0));
 		foreach(string name in new[]{ "Foza", "Extra" }){
 			var hole = Obj(name, Vector3.zero);
 			Texture(hole, "foza");
-			var foza = hole.AddComponent<Foza>();
-			foza.place = main.Foza;
-			foza.offset = new Vector3(-1.67f, -1.67f, 0);
+			hole.AddComponent<Foza>().place = corner;
 		}
 
 		var tutorial = Obj("Tutorial", new Vector3(0, 0, 5));
