@@ -6,12 +6,12 @@ using UnityEngine;
 
 public static class Player {
 
-	/// <summary>Starts the game afresh in the start scene; prefsPath is the file that keeps progress, or null.</summary>
-	public static void Boot(string prefsPath){
+	/// <summary>Starts the game afresh in the start scene, or another; prefsPath is the file that keeps progress, or null.</summary>
+	public static void Boot(string prefsPath, string scene = "Start"){
 		Host.Reset();
 		PlayerPrefs.path = prefsPath;
 		Scenes.Register();
-		Host.Load("Start");
+		Host.Load(scene);
 	}
 
 	static void Frame(KeyCode down, KeyCode up, params Touch[] touches){
