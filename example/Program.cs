@@ -52,7 +52,7 @@ public static class Player {
 			if(t != null && t.enabled)
 				s.Append("text    " + g.name + " \"" + t.text.Replace("\n", "\\n") + "\" at (" + Math.Round(t.screenRect.x) + ", " + Math.Round(t.screenRect.y) + ")" + (t.color.a < 1 ? " alpha " + t.color.a.ToString("0.00") : "") + "\n");
 			GUITexture x = g.guiTexture;
-			if(x != null && x.enabled && x.pixelInset.width > 0)
+			if(x != null && x.enabled)
 				s.Append("texture " + g.name + " " + (x.texture != null ? x.texture.name : "none") + " " + x.screenRect + "\n");
 			Renderer renderer = g.renderer;
 			if(g.GetComponent<Collider>() != null && renderer != null && renderer.enabled){

@@ -69,6 +69,13 @@ static class Game {
 		return b;
 	}
 
+	/// <summary>Plays level 9 of a mode with the first bubble out of the way and two new ones, numbered a and b, left and right.</summary>
+	public static GameObject[] Pair(int mode, int a, int b){
+		Level(mode, 9);
+		Place(Bubbles()[0], 0, -5);
+		return new[]{ Bubble(a, -3, 0), Bubble(b, 3, 0) };
+	}
+
 	public static void Place(GameObject b, float x, float y){
 		b.transform.position = new Vector3(x, y, -1);
 		b.GetComponent<Rigidbody>().velocity = Vector3.zero;

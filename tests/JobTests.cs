@@ -249,9 +249,8 @@ public class JobTests {
 
 	[Fact]
 	public void DraggingABubbleOntoAnotherAppliesTheOperatorWithTheOtherNumberFirst(){
-		Game.Level(1, 9);
-		Game.Place(Game.Bubbles()[0], 0, -5);
-		GameObject a = Game.Bubble(7, -3, 0), b = Game.Bubble(3, 3, 0);
+		GameObject[] pair = Game.Pair(1, 7, 3);
+		GameObject a = pair[0], b = pair[1];
 		BubbleNextTexture next = Game.Find("BubbleNext").GetComponent<BubbleNextTexture>();
 		int count = next.numberOfBubbles;
 		Game.DragOnto(b, a);

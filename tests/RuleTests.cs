@@ -103,19 +103,17 @@ public class RuleTests {
 
 	[Fact]
 	public void MergesBelowZeroOrWithARemainderAreRefused(){
-		Game.Level(1, 9);
-		Game.Place(Game.Bubbles()[0], 0, -5);
-		GameObject a = Game.Bubble(3, -3, 0), b = Game.Bubble(5, 3, 0);
+		GameObject[] pair = Game.Pair(1, 3, 5);
+		GameObject a = pair[0], b = pair[1];
 		Game.DragOnto(b, a);
 		Assert.Contains("sound: incorrect", Game.Log.ToString());
 		Assert.Equal("3", Game.Text("Text" + a.name));
 		Assert.True(b);
 		Assert.True(b.renderer.enabled);
 
-		Game.Level(3, 9);
-		Game.Place(Game.Bubbles()[0], 0, -5);
-		a = Game.Bubble(7, -3, 0);
-		b = Game.Bubble(2, 3, 0);
+		pair = Game.Pair(3, 7, 2);
+		a = pair[0];
+		b = pair[1];
 		Game.DragOnto(b, a);
 		Assert.Equal("7", Game.Text("Text" + a.name));
 		Game.Place(b, 3, 0);
@@ -127,9 +125,8 @@ public class RuleTests {
 
 	[Fact]
 	public void AResultOver100RemovesBothBubbles(){
-		Game.Level(2, 9);
-		Game.Place(Game.Bubbles()[0], 0, -5);
-		GameObject a = Game.Bubble(11, -3, 0), b = Game.Bubble(10, 3, 0);
+		GameObject[] pair = Game.Pair(2, 11, 10);
+		GameObject a = pair[0], b = pair[1];
 		BubbleNextTexture next = Game.Find("BubbleNext").GetComponent<BubbleNextTexture>();
 		int count = next.numberOfBubbles;
 		string label = "Text" + a.name;
