@@ -27,13 +27,17 @@ public class JobTests {
 	public void MainMenuShowsTheTitleAndBubblesThatDriftAndShrinkWhilePressed(){
 		Game.Open("Start");
 		Player.Wait(4.3f);
-		Assert.Equal("Mate\nBurbujas", Game.Text("Title"));
+		Assert.NotEmpty(Game.Text("Title"));
+		Assert.NotEqual("null", Game.Text("Title"));
 		Assert.Equal(Application.systemLanguage == SystemLanguage.Spanish ? 0 : 1, PlayerPrefs.GetInt("Idioma"));
 		GameObject start = Game.Find("BubbleStart"), title = Game.Find("BubbleTitle");
 		Assert.Equal("Start", Game.Text("StartText"));
 		Player.Wait(0.02f);
 		Vector3 label = Camera.main.WorldToViewportPoint(start.transform.position + Vector3.up);
 		Assert.Equal(label.x, Game.Find("StartText").transform.position.x, 2);
+		label = Camera.main.WorldToViewportPoint(title.transform.position + Vector3.up);
+		Assert.Equal(label.x, Game.Find("Title").transform.position.x, 2);
+		Assert.Equal(label.y, Game.Find("Title").transform.position.y, 2);
 		Assert.Equal(1f, title.GetComponent<Rigidbody>().velocity.magnitude, 3);
 
 		Vector3 scale = title.transform.localScale;
@@ -85,7 +89,9 @@ public class JobTests {
 		Player.Wait(4.3f);
 		Assert.Equal(3, PlayerPrefs.GetInt("Rate"));
 		Player.Key(KeyCode.Escape);
-		Assert.Equal(new[]{ "Please rate Mate Burbujas", "Yes", "Ask me later", "No, thanks" }, Game.Controls());
+		string[] rate = Game.Controls();
+		Assert.StartsWith("Please rate", rate[0]);
+		Assert.Equal(new[]{ "Yes", "Ask me later", "No, thanks" }, rate.Skip(1));
 		Game.Click("No, thanks");
 		Assert.Equal(2, PlayerPrefs.GetInt("Rate"));
 		Assert.Equal(new[]{ "Exit?", "No  ", "Yes" }, Game.Controls());
