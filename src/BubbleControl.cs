@@ -278,9 +278,10 @@ public class BubbleControl : MonoBehaviour {
 									ContadorBubble.GetComponent<BubbleNextTexture>().numberOfBubbles--;
 									break;
 								case 3:
-									// Division is accepted only when it leaves no remainder, e.g.
-									// 12 / 4 gives 3 but 12 / 5 is refused.
-									if(int.Parse(Text.guiText.text)%int.Parse(cam.GetComponent<MainLevel>().TextSelected.guiText.text)==0)
+									// Division is accepted only by a number other than zero and when
+									// it leaves no remainder, e.g. 12 / 4 gives 3 but 12 / 5 and
+									// 12 / 0 are refused.
+									if(int.Parse(cam.GetComponent<MainLevel>().TextSelected.guiText.text)!=0 && int.Parse(Text.guiText.text)%int.Parse(cam.GetComponent<MainLevel>().TextSelected.guiText.text)==0)
 									{
 										CorrectEffect();
 										Text.guiText.text=(int.Parse(Text.guiText.text)/int.Parse(cam.GetComponent<MainLevel>().TextSelected.guiText.text)).ToString();

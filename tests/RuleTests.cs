@@ -121,6 +121,16 @@ public class RuleTests {
 		Game.DragOnto(b, a);
 		Assert.Equal("4", Game.Text("Text" + a.name));
 		Assert.False(b);
+
+		// In mixed mode a 0 (as from 3 - 3) divides nothing.
+		pair = Game.Pair(4, 6, 0);
+		a = pair[0];
+		b = pair[1];
+		Game.Press("DivTexture");
+		Game.DragOnto(b, a);
+		Assert.Contains("sound: incorrect", Game.Log.ToString());
+		Assert.Equal("6", Game.Text("Text" + a.name));
+		Assert.True(b);
 	}
 
 	[Fact]
