@@ -229,10 +229,11 @@ public class BubbleControl : MonoBehaviour {
 						else if(touch.phase ==TouchPhase.Ended)
 						{
 							
-							// A release over a different bubble applies the selected operator,
-							// with this bubble's value on the left and the dragged value on the
-							// right; the dragged bubble is consumed only on a valid move.
-							if (collider.Raycast(rayBubble, out hitB, 1000) && cam.GetComponent<MainLevel>().BubbleSelected.name!=gameObject.name)
+							// A release over a different bubble applies the selected operator while
+							// a selection's drag image stands (it goes at the end of the frame that
+							// releases it), with this bubble's value on the left and the dragged
+							// value on the right; the dragged bubble is consumed only on a valid move.
+							if (collider.Raycast(rayBubble, out hitB, 1000) && cam.GetComponent<MainLevel>().GuiBubbleSelected && cam.GetComponent<MainLevel>().BubbleSelected.name!=gameObject.name)
 							{
 								if(flagAletorio)
 								{

@@ -264,6 +264,16 @@ public class JobTests {
 		Assert.False(b);
 		Assert.Equal(count - 1, next.numberOfBubbles);
 		Assert.Contains("sound: correct", Game.Log.ToString());
+
+		// A touch that begins on no bubble merges neither the bubble used up nor one tapped before.
+		Player.Drag(360, 900, Game.Pixel(a).x, Game.Pixel(a).y);
+		GameObject c = Game.Bubble(2, 3, 0);
+		Game.TapOn(c);
+		Player.Drag(360, 900, Game.Pixel(a).x, Game.Pixel(a).y);
+		Player.Wait(0.02f);
+		Assert.Equal("4", Game.Text("Text" + a.name));
+		Assert.True(c);
+		Assert.DoesNotContain("Exception", Game.Log.ToString());
 	}
 
 	[Fact]
