@@ -305,6 +305,7 @@ public class MainLevel : MonoBehaviour {
 						XObject = 1;
 					}else{
 						min = 0;
+						XObject = min;
 					}
 				}
 				else{
