@@ -123,6 +123,7 @@ public class MainLevel : MonoBehaviour {
 			ControlGame.PlayGame();
 		}
 		if(ControlGame.flagOnGame){
+			inicializar = false;
 			firstBubbleFlag = false;
 			SetNumberOpr();
 			SetTime();
