@@ -12,7 +12,7 @@ public class BubbleConfig : MonoBehaviour {
 		BubbleExit = GameObject.Find("BubbleExit");
 	}
 	
-	void FixedUpdate() {
+	void Update() {
 		//Touch code
 		if(Input.touchCount > 0){
 			if(Input.GetTouch(0).phase == TouchPhase.Began){

@@ -43,7 +43,7 @@ public class BubbleExit : MonoBehaviour {
 		AsignWordsIdiom();	//Assing languge
 	}
 	
-	void FixedUpdate() {
+	void Update() {
 		//Touch code
 		if(Input.touchCount > 0){
 			if(Input.GetTouch(0).phase == TouchPhase.Began){

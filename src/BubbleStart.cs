@@ -11,7 +11,7 @@ public class BubbleStart : MonoBehaviour {
 		BubbleExit = GameObject.Find("BubbleExit");
 	}
 	
-	void FixedUpdate () {
+	void Update () {
 		//Touch code
 		if(Input.touchCount > 0){
 			if(Input.GetTouch(0).phase == TouchPhase.Began){
