@@ -18,7 +18,7 @@ public class BackButtonGT : MonoBehaviour {
 		{
 			for(int i=0; i<Input.touchCount;i++)
 			{
-				Touch touch=Input.GetTouch(0);
+				Touch touch=Input.GetTouch(i);
 				
 				if(touch.phase ==TouchPhase.Began)
 				{

@@ -146,9 +146,7 @@ public class BubbleControl : MonoBehaviour {
 			{
 				for(int i=0;i < Input.touchCount; i++)
 				{
-					// Only the first touch is ever read, so the loop repeats the same handling
-					// once per active finger.
-					Touch touch=Input.GetTouch(0);
+					Touch touch=Input.GetTouch(i);
 					if (touched)
 					{
 						if (touch.phase == TouchPhase.Moved)
@@ -200,7 +198,7 @@ public class BubbleControl : MonoBehaviour {
 					}
 					else
 					{
-						Ray rayBubble = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+						Ray rayBubble = Camera.main.ScreenPointToRay(touch.position);
 						RaycastHit hitB;
 						if(touch.phase ==TouchPhase.Began)
 						{

@@ -22,9 +22,7 @@ public class Resta : MonoBehaviour {
 		//Touch control of levels
 		if(Input.touchCount > 0){
 			for (int i = 0; i < Input.touchCount; i++) {
-				// Reads only the first touch on every pass, so extra fingers repeat the same
-				// check.
-				Touch touchModeDiv = Input.GetTouch(0);
+				Touch touchModeDiv = Input.GetTouch(i);
 				//If touch begin
 				if(touchModeDiv.phase == TouchPhase.Began){
 					if(guiTexture.HitTest(touchModeDiv.position)){

@@ -16,9 +16,7 @@ public class SelectLevel : MonoBehaviour {
 		//Touch control of levels
 		if(Input.touchCount > 0){
 			for (int i = 0; i < Input.touchCount; i++) {
-				// Reads only the first touch on every pass, so extra fingers repeat the same
-				// check.
-				Touch touchLevels = Input.GetTouch(0);
+				Touch touchLevels = Input.GetTouch(i);
 				//If touch begin
 				if(touchLevels.phase == TouchPhase.Began){
 					if(guiTexture.HitTest(touchLevels.position)){

@@ -21,9 +21,7 @@ public class Suma : MonoBehaviour {
 	void Update () {	
 		if(Input.touchCount>0){
 			for(int i = 0; i < Input.touchCount; i++){
-				// Always reads the first touch, so the loop repeats the same checks once per
-				// active touch.
-				Touch thisTouch = Input.GetTouch(0);
+				Touch thisTouch = Input.GetTouch(i);
 				if((thisTouch.phase == TouchPhase.Began) && guiTexture.HitTest(thisTouch.position)){
 					ButtonTouch();
 					touched = true;

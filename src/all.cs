@@ -20,7 +20,7 @@ public class all : MonoBehaviour {
 	void Update () {
 		if(Input.touchCount>0){
 			for(int i = 0; i < Input.touchCount; i++){
-				Touch thisTouch = Input.GetTouch(0);
+				Touch thisTouch = Input.GetTouch(i);
 				if((thisTouch.phase == TouchPhase.Began) && guiTexture.HitTest(thisTouch.position)){
 					ButtonTouch();
 					touched = true;
