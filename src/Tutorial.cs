@@ -29,8 +29,9 @@ public class Tutorial : MonoBehaviour {
 			}
 			if(flagSkip){
 				Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+				RaycastHit hit;
     			if (Input.GetMouseButtonDown(0))
-		        if (Physics.Raycast(ray)){          
+		        if (collider.Raycast(ray, out hit, 1000f)){          
 					QuitTutorial();            
 				}
 			}

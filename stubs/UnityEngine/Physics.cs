@@ -135,11 +135,6 @@ namespace UnityEngine
 			return false;
 		}
 
-		public static bool Raycast(Ray ray)
-		{
-			return Raycast(ray.origin, ray.direction, out RaycastHit hit, float.PositiveInfinity);
-		}
-
 		/// <summary>Moves the bodies by their velocity for 0.02 seconds; a sphere that overlaps a collider is pushed out
 		/// with its velocity reflected, and both objects get OnCollisionStay, then OnCollisionExit when they part.</summary>
 		internal static void Step()
