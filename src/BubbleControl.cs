@@ -616,19 +616,19 @@ public class BubbleControl : MonoBehaviour {
 		// The label is created fully transparent under the cover and made visible again when the
 		// bubble is first merged.
 		CreateGuiText ();
-		Color alpha=Text.guiText.color;
-		alpha.a=0;
-		Text.guiText.color=alpha;
+		Color labelColor=Text.guiText.color;
+		labelColor.a=0;
+		Text.guiText.color=labelColor;
 		aleatorio.transform.parent=this.transform;
 	}
 	void VerificaEsteDentro()
 	{
 		// Escaped bubbles are put back inside: x beyond ±8 becomes ±5.8, y above 6 becomes 5, y
 		// below -8 becomes -5.
-		if(transform.position.x>8){Vector3 move=transform.position; transform.position=new Vector3(5.8f,move.y,move.z);}
-		if(transform.position.x<-8){Vector3 move=transform.position; transform.position=new Vector3(-5.8f,move.y,move.z);}
-		if(transform.position.y>6){Vector3 move=transform.position; transform.position=new Vector3(move.x,5,move.z);}
-		if(transform.position.y<-8){Vector3 move=transform.position; transform.position=new Vector3(move.x,-5,move.z);}
+		if(transform.position.x>8){Vector3 position=transform.position; transform.position=new Vector3(5.8f,position.y,position.z);}
+		if(transform.position.x<-8){Vector3 position=transform.position; transform.position=new Vector3(-5.8f,position.y,position.z);}
+		if(transform.position.y>6){Vector3 position=transform.position; transform.position=new Vector3(position.x,5,position.z);}
+		if(transform.position.y<-8){Vector3 position=transform.position; transform.position=new Vector3(position.x,-5,position.z);}
 	}
 	void CorrectEffect()
 	{

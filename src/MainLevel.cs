@@ -526,7 +526,7 @@ public class MainLevel : MonoBehaviour {
 				Skin.box.fontSize = Screen.width/10;
 				Skin.button.fontSize = Screen.width/16;
 				Rect button = new Rect(Screen.width*0.25f,Screen.height*0.5f,Screen.width*0.5f,Screen.height*0.1f);
-				int currentRecord;
+				int maxLevel;
 				string str2;
 				int level2 = PlayerPrefs.GetInt("LevelElected");
 				
@@ -537,11 +537,11 @@ public class MainLevel : MonoBehaviour {
 					Time.timeScale = 1;
 					str2 = "maxLevel["+modePlay+"]";
 					if(PlayerPrefs.HasKey(str2)){
-						currentRecord = PlayerPrefs.GetInt(str2);
+						maxLevel = PlayerPrefs.GetInt(str2);
 					}else{
-						currentRecord = 0;
+						maxLevel = 0;
 					}
-					if(level > currentRecord){
+					if(level > maxLevel){
 						PlayerPrefs.SetInt(str2,level);
 					}
 					if(tempRecord < 3){

@@ -22,25 +22,25 @@ public class Mult : MonoBehaviour {
 		//Touch control of levels
 		if(Input.touchCount > 0){
 			for (int i = 0; i < Input.touchCount; i++) {
-				Touch touchModeDiv = Input.GetTouch(i);
+				Touch touchModeMult = Input.GetTouch(i);
 				//If touch begin
-				if(touchModeDiv.phase == TouchPhase.Began){
-					if(guiTexture.HitTest(touchModeDiv.position)){
+				if(touchModeMult.phase == TouchPhase.Began){
+					if(guiTexture.HitTest(touchModeMult.position)){
 						ButtonTouch();
 						touched = true;
 					}
 				}
 				//If touch end and out of control
-				if(touchModeDiv.phase == TouchPhase.Moved || touchModeDiv.phase == TouchPhase.Ended){
+				if(touchModeMult.phase == TouchPhase.Moved || touchModeMult.phase == TouchPhase.Ended){
 					// Dragging or lifting off the button cancels the press.
-					if(!guiTexture.HitTest(touchModeDiv.position)){
+					if(!guiTexture.HitTest(touchModeMult.position)){
 						ButtonNormal();
 						touched = false;
 					}		
 				}
 				//If touch end
-				if(touchModeDiv.phase == TouchPhase.Ended){	
-					if(guiTexture.HitTest(touchModeDiv.position)){
+				if(touchModeMult.phase == TouchPhase.Ended){	
+					if(guiTexture.HitTest(touchModeMult.position)){
 						// Selects only when the same press began on the button.
 						if(touched){			
 							//Sound effect

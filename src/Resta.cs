@@ -22,25 +22,25 @@ public class Resta : MonoBehaviour {
 		//Touch control of levels
 		if(Input.touchCount > 0){
 			for (int i = 0; i < Input.touchCount; i++) {
-				Touch touchModeDiv = Input.GetTouch(i);
+				Touch touchModeResta = Input.GetTouch(i);
 				//If touch begin
-				if(touchModeDiv.phase == TouchPhase.Began){
-					if(guiTexture.HitTest(touchModeDiv.position)){
+				if(touchModeResta.phase == TouchPhase.Began){
+					if(guiTexture.HitTest(touchModeResta.position)){
 						ButtonTouch();
 						touched = true;
 					}
 				}
 				//If touch end and out of control
-				if(touchModeDiv.phase == TouchPhase.Moved || touchModeDiv.phase == TouchPhase.Ended){
+				if(touchModeResta.phase == TouchPhase.Moved || touchModeResta.phase == TouchPhase.Ended){
 					// Dragging or lifting off the button cancels the press.
-					if(!guiTexture.HitTest(touchModeDiv.position)){
+					if(!guiTexture.HitTest(touchModeResta.position)){
 						ButtonNormal();
 						touched = false;
 					}		
 				}
 				//If touch end
-				if(touchModeDiv.phase == TouchPhase.Ended){	
-					if(guiTexture.HitTest(touchModeDiv.position)){
+				if(touchModeResta.phase == TouchPhase.Ended){	
+					if(guiTexture.HitTest(touchModeResta.position)){
 						// Selects only when the same press began on the button.
 						if(touched){			
 							//Sound effect
