@@ -74,11 +74,11 @@ public class BubbleControl : MonoBehaviour {
 				// The saved record for this mode and level sets how often a hidden-number bubble
 				// appears: record 1 gives 1 in 30, 2 gives 1 in 20, 3 gives 1 in 10, and 0 or
 				// anything else never.
-				string sT="record["+modePlay+","+level+"]";
+				string recordKey="record["+modePlay+","+level+"]";
 				int record;
-				if(PlayerPrefs.HasKey(sT))
+				if(PlayerPrefs.HasKey(recordKey))
 				{
-					record = PlayerPrefs.GetInt(sT);
+					record = PlayerPrefs.GetInt(recordKey);
 				}
 				else
 				{
@@ -354,8 +354,8 @@ public class BubbleControl : MonoBehaviour {
 	void NewDirection()
 	{
 		// Range(1,13) yields 1 to 12, so the default branch is never reached.
-		int x =Random.Range(1,13);
-		switch (x)
+		int number =Random.Range(1,13);
+		switch (number)
 		{
 		case 1:
 			move.Set(3,10,0);
@@ -394,7 +394,7 @@ public class BubbleControl : MonoBehaviour {
 			move.Set(0,10,0);
 			break;
 		default:
-			x=Random.Range(1,13);
+			number=Random.Range(1,13);
 			break;
 		}		
 	}
@@ -636,8 +636,8 @@ public class BubbleControl : MonoBehaviour {
 		explodeBubble = Instantiate (prefabBubbleExplode,new Vector3(this.transform.position.x,this.transform.position.y,0),Quaternion.identity) as GameObject;
 		explodeBubble.particleEmitter.emit=true;
 		
-		ParticleAnimator bob = explodeBubble.GetComponent("ParticleAnimator") as ParticleAnimator;
-		bob.autodestruct=true;
+		ParticleAnimator tempAnim = explodeBubble.GetComponent("ParticleAnimator") as ParticleAnimator;
+		tempAnim.autodestruct=true;
 		
 	}
 	void ButtonTouch()

@@ -527,28 +527,28 @@ public class MainLevel : MonoBehaviour {
 				Skin.button.fontSize = Screen.width/16;
 				Rect button = new Rect(Screen.width*0.25f,Screen.height*0.5f,Screen.width*0.5f,Screen.height*0.1f);
 				int maxLevel;
-				string str2;
-				int level2 = PlayerPrefs.GetInt("LevelElected");
+				string maxLevelKey;
+				int levelElected = PlayerPrefs.GetInt("LevelElected");
 				
 				// Winning raises the best level for this mode and this level's record up to 3,
 				// then moves to the next level, or back to selection after level 99.
 				if(GUI.Button(button,nextLevel)){
 					audio.PlayOneShot(buttonSound);
 					Time.timeScale = 1;
-					str2 = "maxLevel["+modePlay+"]";
-					if(PlayerPrefs.HasKey(str2)){
-						maxLevel = PlayerPrefs.GetInt(str2);
+					maxLevelKey = "maxLevel["+modePlay+"]";
+					if(PlayerPrefs.HasKey(maxLevelKey)){
+						maxLevel = PlayerPrefs.GetInt(maxLevelKey);
 					}else{
 						maxLevel = 0;
 					}
 					if(level > maxLevel){
-						PlayerPrefs.SetInt(str2,level);
+						PlayerPrefs.SetInt(maxLevelKey,level);
 					}
 					if(tempRecord < 3){
 						PlayerPrefs.SetInt(tempRecordKey,tempRecord + 1);
 					}
-					if(level2 < 99){
-						PlayerPrefs.SetInt("LevelElected",level2+1);
+					if(levelElected < 99){
+						PlayerPrefs.SetInt("LevelElected",levelElected+1);
 						// Saved before loading so progress is kept even if the app closes during
 						// the scene change.
 						PlayerPrefs.Save();

@@ -55,9 +55,9 @@ public class MainSelectMode : MonoBehaviour {
 	position 3 Division
 	position 4 Mixed
 	*/
-	int ConsultingMaxLevelPerOper (int I) {
+	int ConsultingMaxLevelPerOper (int oper) {
 		int max;
-		string key = ("maxLevel["+I+"]").ToString();
+		string key = ("maxLevel["+oper+"]").ToString();
 		if(PlayerPrefs.HasKey(key)){
 			max = PlayerPrefs.GetInt(key);
 		}else{
@@ -85,10 +85,10 @@ public class MainSelectMode : MonoBehaviour {
 	"record[operator,level]" is int 2D arrays that save record per level and operator.
 	One row each operator (5) and one column each level
 	*/
-	int ConsultingRecordPerLevel (int I) {
+	int ConsultingRecordPerLevel (int level) {
 		int record;
 		// Keys are "record[op,level]", e.g. "record[2,10]".
-		string key = "record["+OperatorSelect+","+I+"]";
+		string key = "record["+OperatorSelect+","+level+"]";
 		if(PlayerPrefs.HasKey(key)){
 			record = PlayerPrefs.GetInt(key);
 		}else{

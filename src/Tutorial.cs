@@ -55,12 +55,12 @@ public class Tutorial : MonoBehaviour {
 		}
 	}
 	
-	public void ActiveTuto(int X){
+	public void ActiveTuto(int tutorialNumber){
 		flagTutorial = true;
 		backGround.SetActive(true);
 		renderer.enabled = true;
 		
-		switch (X){
+		switch (tutorialNumber){
 			case 1:	
 				// Only case 1 sets text; other values leave the previous label.
 				textLabel = Language.traductor("Tutorial");
