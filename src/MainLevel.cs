@@ -577,8 +577,7 @@ public class MainLevel : MonoBehaviour {
 	/// Takes 0 to 255 channels and turns them into Unity's 0 to 1 range.
 	/// </summary>
 	Color ConvertColor(int r,int g,int b,int a){
-		Color tempNewColor = new Color(r/255f,g/255f,b/255f,a/255f);
-		return tempNewColor;
+		return new Color(r/255f,g/255f,b/255f,a/255f);
 	}
 	void AsignWordsIdiom(){
 		if(idiom == 0){

@@ -57,7 +57,7 @@ public class MainSelectMode : MonoBehaviour {
 	*/
 	int ConsultingMaxLevelPerOper (int oper) {
 		int max;
-		string key = ("maxLevel["+oper+"]").ToString();
+		string key = "maxLevel["+oper+"]";
 		if(PlayerPrefs.HasKey(key)){
 			max = PlayerPrefs.GetInt(key);
 		}else{
@@ -77,8 +77,8 @@ public class MainSelectMode : MonoBehaviour {
 	//Calculates how many levels are able to the player, level is complete at 15 points
 	int CalculateLevels(){
 		// Integer division before rounding, so 44 points gives 2 pages.
-		int rTotal = CalculateRecordPerOper(), levels = Mathf.RoundToInt(rTotal/15);
-		return levels;
+		int rTotal = CalculateRecordPerOper();
+		return Mathf.RoundToInt(rTotal/15);
 	}
 	//Return the record of the level specified
 	/* Keys for database
@@ -172,7 +172,7 @@ public class MainSelectMode : MonoBehaviour {
 			//Adapt text
 			botonLevel[j].transform.FindChild("Text").guiText.fontSize = Mathf.RoundToInt(Screen.width/6.5f);		
 
-			botonLevel[j].name = ("botonLevel: " + (j+1)).ToString();
+			botonLevel[j].name = "botonLevel: " + (j+1);
 			// Moves down 0.2 after every third button, giving three rows.
 			if((j+1)/3f >= k){
 				y -= 0.2f;
